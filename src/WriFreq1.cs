@@ -929,11 +929,11 @@ namespace CPS_NoneDisplay.Data
         /// <param name="data"></param>
         private void explainFreqBand(byte[] data)
         {
-            // Byte 0x0A of the handshake reply is taken as the band only when it is 0 to 3.
-            // Otherwise the old value stays.
-            if (data[0x0A] >= 0x00 && data[0x0A] <= 0x03)
+            // The byte after the model name in the handshake reply is taken as the band only when
+            // it is 0 to 3. Otherwise the old value stays.
+            if (data[handshake_cmd_len + 0x0F] >= 0x00 && data[handshake_cmd_len + 0x0F] <= 0x03)
             {
-                bufForData.FrequencyBand = data[0x0A];
+                bufForData.FrequencyBand = data[handshake_cmd_len + 0x0F];
             }
         }
 
@@ -1309,7 +1309,7 @@ namespace CPS_NoneDisplay.Data
         int FreqBand = 0;
         private void setRadioInfo2(byte[] buffer, DataRadioInfo data)
         {            
-            if (buffer[0x0A] != (byte)data.FrequencyBand)
+            if (buffer[handshake_cmd_len + 0x0F] != (byte)data.FrequencyBand)
             {
                 FreqBand = 1;
             }
