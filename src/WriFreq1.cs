@@ -776,10 +776,9 @@ namespace CPS_NoneDisplay.Data
                                 sp.Read(bufForReceiveData, 0, sp.BytesToRead);
                                 if (bufForReceiveData[3 + write_cmd_total_len] == 0x06)
                                 {
-                                    // The check is <= 0x3F8 and is made before incrementing, so
-                                    // after 0x3F8 one more frame goes to 0x400. It is outside the
-                                    // block range, so it is sent with dat1's 0xFF payload.
-                                    if (eepAddr1 <= 0x3F8)
+                                    // Steps through 0x3E0, 0x3E8, 0x3F0 and 0x3F8, four writes in
+                                    // all, before sending the end command.
+                                    if (eepAddr1 < 0x3F8)
                                     {
                                         // dat2 is reset to the all-0xFF template so bytes the next
                                         // block leaves unset go out as 0xFF.
