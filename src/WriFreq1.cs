@@ -867,9 +867,8 @@ namespace CPS_NoneDisplay.Data
                 }
             }
 
-            // i is reset to 8, so the length passed to GetString comes only from the second half.
-            // If the first half ended early, the zero-filled gap is included in the string.
-            for (i = 8; i < 16; i++)   //判断数据是否正确
+            // The second half only continues a full first half, so i is the length of the text.
+            for (; i >= 8 && i < 16; i++)   //判断数据是否正确
             {
                 if (data2[i - 8] >= 0x20 && data2[i - 8] <= 0x7E)   //ASCII字符串值
                 {
@@ -969,7 +968,7 @@ namespace CPS_NoneDisplay.Data
             }
 
             // The result is at most 12 characters: 8 from the first block and 4 from the second.
-            for (i = 8; i < 12; i++)   //判断数据是否正确
+            for (; i >= 8 && i < 12; i++)   //判断数据是否正确
             {
                 if (data2[i - 8] >= 0x20 && data2[i - 8] <= 0x7E)   //ASCII字符串值
                 {
