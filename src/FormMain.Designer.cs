@@ -35,9 +35,9 @@ namespace CPS_NoneDisplay
             this.labelSoftwareVersion = new System.Windows.Forms.Label();
             this.textBoxSoftwareVersion = new System.Windows.Forms.TextBox();
             this.labelFrequencyBand = new System.Windows.Forms.Label();
-            this.numericUpDownFrequencyBand = new System.Windows.Forms.NumericUpDown();
+            this.textBoxFrequencyBand = new System.Windows.Forms.TextBox();
             this.labelJmpFreq = new System.Windows.Forms.Label();
-            this.numericUpDownJmpFreq = new System.Windows.Forms.NumericUpDown();
+            this.textBoxJmpFreq = new System.Windows.Forms.TextBox();
             this.labelSerialNumber = new System.Windows.Forms.Label();
             this.textBoxSerialNumber = new System.Windows.Forms.TextBox();
             this.labelEmbeddedinformation = new System.Windows.Forms.Label();
@@ -47,8 +47,6 @@ namespace CPS_NoneDisplay
             this.buttonSystemInfo = new System.Windows.Forms.Button();
             this.statusStrip = new System.Windows.Forms.StatusStrip();
             this.toolStripStatusLabel = new System.Windows.Forms.ToolStripStatusLabel();
-            ((System.ComponentModel.ISupportInitialize)(this.numericUpDownFrequencyBand)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.numericUpDownJmpFreq)).BeginInit();
             this.statusStrip.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -117,17 +115,12 @@ namespace CPS_NoneDisplay
             this.labelFrequencyBand.TabIndex = 6;
             this.labelFrequencyBand.Text = "Band";
             // 
-            // numericUpDownFrequencyBand
+            // textBoxFrequencyBand
             // 
-            this.numericUpDownFrequencyBand.Location = new System.Drawing.Point(120, 93);
-            this.numericUpDownFrequencyBand.Maximum = new decimal(new int[] {
-            255,
-            0,
-            0,
-            0});
-            this.numericUpDownFrequencyBand.Name = "numericUpDownFrequencyBand";
-            this.numericUpDownFrequencyBand.Size = new System.Drawing.Size(252, 20);
-            this.numericUpDownFrequencyBand.TabIndex = 7;
+            this.textBoxFrequencyBand.Location = new System.Drawing.Point(120, 93);
+            this.textBoxFrequencyBand.Name = "textBoxFrequencyBand";
+            this.textBoxFrequencyBand.Size = new System.Drawing.Size(252, 20);
+            this.textBoxFrequencyBand.TabIndex = 7;
             // 
             // labelJmpFreq
             // 
@@ -138,17 +131,12 @@ namespace CPS_NoneDisplay
             this.labelJmpFreq.TabIndex = 8;
             this.labelJmpFreq.Text = "Hopping flag";
             // 
-            // numericUpDownJmpFreq
+            // textBoxJmpFreq
             // 
-            this.numericUpDownJmpFreq.Location = new System.Drawing.Point(120, 120);
-            this.numericUpDownJmpFreq.Maximum = new decimal(new int[] {
-            255,
-            0,
-            0,
-            0});
-            this.numericUpDownJmpFreq.Name = "numericUpDownJmpFreq";
-            this.numericUpDownJmpFreq.Size = new System.Drawing.Size(252, 20);
-            this.numericUpDownJmpFreq.TabIndex = 9;
+            this.textBoxJmpFreq.Location = new System.Drawing.Point(120, 120);
+            this.textBoxJmpFreq.Name = "textBoxJmpFreq";
+            this.textBoxJmpFreq.Size = new System.Drawing.Size(252, 20);
+            this.textBoxJmpFreq.TabIndex = 9;
             // 
             // labelSerialNumber
             // 
@@ -242,9 +230,9 @@ namespace CPS_NoneDisplay
             this.Controls.Add(this.labelEmbeddedinformation);
             this.Controls.Add(this.textBoxSerialNumber);
             this.Controls.Add(this.labelSerialNumber);
-            this.Controls.Add(this.numericUpDownJmpFreq);
+            this.Controls.Add(this.textBoxJmpFreq);
             this.Controls.Add(this.labelJmpFreq);
-            this.Controls.Add(this.numericUpDownFrequencyBand);
+            this.Controls.Add(this.textBoxFrequencyBand);
             this.Controls.Add(this.labelFrequencyBand);
             this.Controls.Add(this.textBoxSoftwareVersion);
             this.Controls.Add(this.labelSoftwareVersion);
@@ -254,8 +242,6 @@ namespace CPS_NoneDisplay
             this.Controls.Add(this.labelPort);
             this.Name = "FormMain";
             this.Text = "Radio information";
-            ((System.ComponentModel.ISupportInitialize)(this.numericUpDownFrequencyBand)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.numericUpDownJmpFreq)).EndInit();
             this.statusStrip.ResumeLayout(false);
             this.statusStrip.PerformLayout();
             this.ResumeLayout(false);
@@ -272,9 +258,9 @@ namespace CPS_NoneDisplay
         private System.Windows.Forms.Label labelSoftwareVersion;
         private System.Windows.Forms.TextBox textBoxSoftwareVersion;
         private System.Windows.Forms.Label labelFrequencyBand;
-        private System.Windows.Forms.NumericUpDown numericUpDownFrequencyBand;
+        private System.Windows.Forms.TextBox textBoxFrequencyBand;
         private System.Windows.Forms.Label labelJmpFreq;
-        private System.Windows.Forms.NumericUpDown numericUpDownJmpFreq;
+        private System.Windows.Forms.TextBox textBoxJmpFreq;
         private System.Windows.Forms.Label labelSerialNumber;
         private System.Windows.Forms.TextBox textBoxSerialNumber;
         private System.Windows.Forms.Label labelEmbeddedinformation;

@@ -21,8 +21,8 @@ namespace CPS_NoneDisplay
             comboBoxPort.Items.AddRange(SerialPort.GetPortNames());
             comboBoxModel.DataBindings.Add("SelectedIndex", radioInfo, "Model", false, DataSourceUpdateMode.OnPropertyChanged);
             textBoxSoftwareVersion.DataBindings.Add("Text", radioInfo, "SoftwareVersion");
-            numericUpDownFrequencyBand.DataBindings.Add("Value", radioInfo, "FrequencyBand", false, DataSourceUpdateMode.OnPropertyChanged);
-            numericUpDownJmpFreq.DataBindings.Add("Value", radioInfo, "JmpFreq", false, DataSourceUpdateMode.OnPropertyChanged);
+            textBoxFrequencyBand.DataBindings.Add("Text", radioInfo, "FrequencyBand", true, DataSourceUpdateMode.OnPropertyChanged);
+            textBoxJmpFreq.DataBindings.Add("Text", radioInfo, "JmpFreq", true, DataSourceUpdateMode.OnPropertyChanged);
             textBoxSerialNumber.DataBindings.Add("Text", radioInfo, "SerialNumber", false, DataSourceUpdateMode.OnPropertyChanged);
             textBoxEmbeddedinformation.DataBindings.Add("Text", radioInfo, "Embeddedinformation", false, DataSourceUpdateMode.OnPropertyChanged);
         }
@@ -78,6 +78,12 @@ namespace CPS_NoneDisplay
             catch (Exception ex)
             {
                 toolStripStatusLabel.Text = "Cannot open port " + comboBoxPort.Text + ": " + ex.Message;
+            }
+
+            // Mono's bindings do not follow PropertyChanged, so the controls read the values again.
+            foreach (Binding binding in BindingContext[radioInfo].Bindings)
+            {
+                binding.ReadValue();
             }
         }
 
