@@ -546,7 +546,7 @@ namespace CPS_NoneDisplay.Data
             }
 
             // This is reached only after a timer callback has cleared flagTransmitting: the ports
-            // ran out or the retries for a step were used up.
+            // ran out, the next one failed to open or the retries for a step were used up.
             return RESULT_STATE.ILLEAGE_HANDSHAKE;
         }
 
@@ -1417,14 +1417,17 @@ namespace CPS_NoneDisplay.Data
                         // instances. It is reset only when handShake starts.
                         if (pIdx < str.Length)
                         {
-                            // If the next port fails to open, flagRetry stays set and the retry
-                            // count is not restored. The handshake loop then spins until a later
-                            // tick reaches zero again.
+                            // If the next port fails to open, the transfer stops, as when the
+                            // ports run out.
                             if (ConfigComPort(str[pIdx++]))
                             {
                                 timesForRetry = 3;
                                 this.flagRetry = false;
                                 state = STATE.STATE_HANDSHAKE1;
+                            }
+                            else
+                            {
+                                this.flagTransmitting = false;
                             }
                         }
                         else
