@@ -355,9 +355,8 @@ namespace CPS_NoneDisplay.Data
                                     }
                                 }
 
-                                // Returns an error only when all three comparisons failed and
-                                // radioModel is not 0.
-                                if (errTimes >= trtimes && radioModel != 0)   //判断错误
+                                // Returns an error when all three comparisons failed.
+                                if (errTimes >= trtimes)   //判断错误
                                 {
                                     return RESULT_STATE.ILLEAGE_MODEL;
                                 }

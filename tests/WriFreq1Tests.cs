@@ -73,10 +73,12 @@ namespace CPS_NoneDisplay.Tests
         }
 
         /// <summary>
-        /// A wrong key, a write for the other model and a write of another band are refused.
+        /// A wrong key, a read of an unknown model, a write for the other model and a write of
+        /// another band are refused.
         /// </summary>
         [Theory]
         [InlineData("--key 313233343536", 0, 2, WRIFREQ_DIR.DIR_READ, RESULT_STATE.ILLEAGE_PWD)]
+        [InlineData("--model UNKNOWN-9000", 0, 0, WRIFREQ_DIR.DIR_READ, RESULT_STATE.ILLEAGE_MODEL)]
         [InlineData("--band 2", 1, 2, WRIFREQ_DIR.DIR_WRITE, RESULT_STATE.ILLEAGE_MODEL)]
         [InlineData("--band 2", 0, 1, WRIFREQ_DIR.DIR_WRITE, RESULT_STATE.ILLEAGE_FREDBAND)]
         public void RefusesWrongKeyModelOrBand(string options, int model, int band, WRIFREQ_DIR dir, RESULT_STATE expected)
