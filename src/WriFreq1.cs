@@ -606,10 +606,9 @@ namespace CPS_NoneDisplay.Data
 
                                         explainRadioInfo(data1, data2);
 
-                                        // Index 12 is a fixed position, not computed from the echo
-                                        // offset. It is the hopping flag only when the data starts
-                                        // at 7, in power-on mode.
-                                        bufForData.JmpFreq = bufForReceiveData[12];
+                                        // The hopping flag is the sixth data byte, at index 12
+                                        // counted from the end of the echo, if any.
+                                        bufForData.JmpFreq = bufForReceiveData[read_cmd_total_len + 12];
 
                                     }
 
