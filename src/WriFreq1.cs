@@ -418,13 +418,11 @@ namespace CPS_NoneDisplay.Data
                             ASCIIEncoding asciiE = new ASCIIEncoding();
                             byte[] radioVBuff = new byte[pwdLen];
 
-                            // The loop runs from handshake_cmd_len + 3 to 9 and writes
-                            // radioVBuff[i - 3], so only a zero offset (power-on mode) fills all 6
-                            // bytes, taken from reply bytes 11 to 16. With a 12-byte echo the loop
-                            // does not run and the buffer stays all zero.
-                            for (int i = (handshake_cmd_len + 3); i < 9; i++)
+                            // The 6 bytes are taken from reply bytes 11 to 16, counted from the
+                            // end of the echo, if any.
+                            for (int i = (handshake_cmd_len + 3); i < (handshake_cmd_len + 9); i++)
                             {
-                                radioVBuff[i - 3] = bufForReceiveData[i + 8];
+                                radioVBuff[i - (handshake_cmd_len + 3)] = bufForReceiveData[i + 8];
                             }
 
                             explainRadioVersion(radioVBuff);
