@@ -221,18 +221,19 @@ namespace CPS_NoneDisplay.Data
                         case STATE.STATE_HANDSHAKE2:   //读错误数据判断状态
                             // A normal reply holds at least 28 bytes and echoes the handshake text
                             // from byte 4. A reply of 16 to 27 bytes is taken as the power-on mode
-                            // below. Each case sets different offsets for later parsing.
+                            // below; one that grows to 28 between the checks waits for the next
+                            // pass. Each case sets different offsets for later parsing.
                             if (sp.BytesToRead >= 28)
                             {
                                 sp.Read(bufForReceiveData, 0, sp.BytesToRead);
 
-                                // The bytes after the echoed text are checked at handshake.Length
-                                // and handshake.Length + 1 (12 and 13). These checks only pass
-                                // when the reply carries the echo first.
+                                // The reply's header 0x24 and length 0x0E follow the echo, at
+                                // handshake.Length and handshake.Length + 1 (12 and 13). These
+                                // checks only pass when the reply carries the echo first.
                                 if ((bufForReceiveData[4] == 0x43) && (bufForReceiveData[5] == 0x4F)
                                     && (bufForReceiveData[6] == 0x4E) && (bufForReceiveData[7] == 0x4E)
                                     && (bufForReceiveData[8] == 0x45) && (bufForReceiveData[9] == 0x43)
-                                    && (bufForReceiveData[10] == 0x54) && (bufForReceiveData[handshake.Length] == 0x14)
+                                    && (bufForReceiveData[10] == 0x54) && (bufForReceiveData[handshake.Length] == 0x24)
                                     && (bufForReceiveData[handshake.Length + 1] == 0x0E))   //握手正常
                                 {
                                     // In echo mode every reply starts with a copy of the command
@@ -255,7 +256,7 @@ namespace CPS_NoneDisplay.Data
                                     string str = ToHexString(bufForReceiveData);
                                 }
                             }
-                            else if (sp.BytesToRead >= 16)   //开机模式
+                            else if (sp.BytesToRead >= 16 && sp.BytesToRead < 28)   //开机模式
                             {
                                 sp.Read(bufForReceiveData, 0, sp.BytesToRead);
                                 if ((bufForReceiveData[0] == 0x24) && (bufForReceiveData[1] == 0x0E))   //握手正常

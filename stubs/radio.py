@@ -4,10 +4,11 @@
 Opens a pseudo-terminal, links its device at the path it is given, prints that path once it is
 ready and answers the frames that src/WriFreq1.cs sends: handshake, key check, reads and writes of
 the four 8-byte blocks 0x3E0 to 0x3F8 of its 32-byte memory, and END. Frames whose XOR is wrong are
-ignored. Ends on SIGTERM or SIGINT and removes the link.
+ignored. With --echo every reply follows a copy of the frame it answers, less its XOR byte, as a
+link that echoes gives it. Ends on SIGTERM or SIGINT and removes the link.
 
     python3 stubs/radio.py /tmp/ttyRADIO [--model NAME] [--band N] [--key HEX]
-                                         [--serial TEXT] [--text TEXT] [--hopping N]
+                                         [--serial TEXT] [--text TEXT] [--hopping N] [--echo]
 """
 import argparse
 import os
@@ -42,6 +43,7 @@ class Radio:
         self.model = padded(args.model, 12)
         self.band = args.band
         self.key = bytes.fromhex(args.key)
+        self.echo = args.echo
         self.memory = bytearray(b'\xff' * 32)
         if args.serial is not None:
             self.memory[0:12] = padded(args.serial, 12)
@@ -91,7 +93,7 @@ class Radio:
                 if length >= 5:
                     reply = self.answer(data)
                     if reply:
-                        os.write(master, reply)
+                        os.write(master, (data[:-1] if self.echo else b'') + reply)
 
 
 def main():
@@ -103,6 +105,7 @@ def main():
     parser.add_argument('--serial', help='serial number the memory starts with')
     parser.add_argument('--text', help='embedded text the memory starts with')
     parser.add_argument('--hopping', type=int, help='hopping flag the memory starts with')
+    parser.add_argument('--echo', action='store_true', help='echo each frame before its reply')
     args = parser.parse_args()
     radio = Radio(args)
 

@@ -35,10 +35,12 @@ namespace CPS_NoneDisplay.Tests
             }
         }
 
-        [Fact]
-        public void WriteThenReadBack()
+        [Theory]
+        [InlineData("--model CALDEVEX-369 --band 2")]
+        [InlineData("--model CALDEVEX-369 --band 2 --echo")]
+        public void WriteThenReadBack(string options)
         {
-            WithRadio("--model CALDEVEX-369 --band 2", () =>
+            WithRadio(options, () =>
             {
                 DataRadioInfo written = new DataRadioInfo();
                 written.Model = 1;
@@ -51,6 +53,7 @@ namespace CPS_NoneDisplay.Tests
                 DataRadioInfo read = new DataRadioInfo();
                 Assert.Equal(RESULT_STATE.SUCCESS, FormMain.RunWriFreq(RadioPath, read, WRIFREQ_DIR.DIR_READ));
                 Assert.Equal(1, read.Model);
+                Assert.Equal("-369", read.SoftwareVersion);
                 Assert.Equal("SN01", read.SerialNumber);
                 Assert.Equal("HELLO", read.Embeddedinformation);
                 Assert.Equal(2, read.FrequencyBand);
