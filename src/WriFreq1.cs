@@ -96,7 +96,7 @@ namespace CPS_NoneDisplay.Data
         {
             timer = new System.Timers.Timer();
             // There are 3000 ms between timeout ticks. The timer starts in the constructor and
-            // repeats, so ticks can arrive before DoIt1 starts sending.
+            // repeats until DoIt1 ends, so ticks can arrive before DoIt1 starts sending.
             timer.Interval = 3000;
             timer.Elapsed += new ElapsedEventHandler(Timer_Elapsed);
             timer.AutoReset = true;
@@ -193,6 +193,11 @@ namespace CPS_NoneDisplay.Data
                 // Any exception, such as an index past the received data or a port error, is
                 // reported as illegal data instead of being thrown.
                 return RESULT_STATE.ILLEGAL_DATA;
+            }
+            finally
+            {
+                // The transfer is over, so its timer stops until the next DoIt1 starts it again.
+                timer.Stop();
             };
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
 using CPS_NoneDisplay.Data;
 using Xunit;
 
@@ -72,6 +73,26 @@ namespace CPS_NoneDisplay.Tests
                 Assert.Equal("EMBEDDED-TEXT-16", read.Embeddedinformation);
                 Assert.Equal(3, read.FrequencyBand);
                 Assert.Equal(1, read.JmpFreq);
+            });
+        }
+
+        /// <summary>
+        /// A finished transfer stops its repeating timeout timer.
+        /// </summary>
+        [Fact]
+        public void FinishedTransferStopsItsTimer()
+        {
+            WithRadio("", () =>
+            {
+                using (MySerialPort port = new MySerialPort())
+                {
+                    port.PortName = RadioPath;
+                    port.Open();
+                    WriFreq1 wriFreq = new WriFreq1(port, new DataRadioInfo(), WRIFREQ_DIR.DIR_READ);
+                    Assert.Equal(RESULT_STATE.SUCCESS, wriFreq.DoIt1());
+                    FieldInfo timer = typeof(WriFreq1).GetField("timer", BindingFlags.NonPublic | BindingFlags.Instance);
+                    Assert.False(((System.Timers.Timer)timer.GetValue(wriFreq)).Enabled);
+                }
             });
         }
 
