@@ -1014,10 +1014,10 @@ namespace CPS_NoneDisplay.Data
             }
             catch
             {
-                buf[0] = (byte)0xff;
-                buf[1] = (byte)0xff;
-                buf[2] = (byte)0xff;
-                buf[3] = (byte)0xff;
+                buf[0] = 0xff;
+                buf[1] = 0xff;
+                buf[2] = 0xff;
+                buf[3] = 0xff;
             }
             return buf;
         }
@@ -1044,20 +1044,20 @@ namespace CPS_NoneDisplay.Data
                 if (strDat[4] == 'N')
                 {
                     buf[1] = ((byte)(i >> 8));
-                    buf[1] |= (byte)0x80;
+                    buf[1] |= 0x80;
                     buf[0] = (byte)i;
                 }
                 else
                 {
                     buf[1] = ((byte)(i >> 8));
-                    buf[1] |= (byte)0xC0;
+                    buf[1] |= 0xC0;
                     buf[0] = (byte)i;
                 }
             }
             else if (strDat == "OFF" || strDat == "Off" || strDat == "关")
             {
-                buf[0] = (byte)0xFF;
-                buf[1] = (byte)0xFF;
+                buf[0] = 0xFF;
+                buf[1] = 0xFF;
             }
             else
             {
@@ -1127,12 +1127,12 @@ namespace CPS_NoneDisplay.Data
             buffer[7] = (byte)(data.Scanmode);
             buffer[8] = (byte)(data.PriorCh);
 
-            buffer[9] = (byte)0x00;
-            buffer[10] = (byte)0x00;
-            buffer[11] = (byte)0x00;
-            buffer[12] = (byte)0x00;
-            buffer[13] = (byte)0x00;
-            buffer[14] = (byte)0x00;
+            buffer[9] = 0x00;
+            buffer[10] = 0x00;
+            buffer[11] = 0x00;
+            buffer[12] = 0x00;
+            buffer[13] = 0x00;
+            buffer[14] = 0x00;
 
 
         }
@@ -1151,8 +1151,8 @@ namespace CPS_NoneDisplay.Data
             buffer[11] = (byte)(data.PF3Short);
             buffer[12] = (byte)(data.PF3Long);
 
-            buffer[13] = (byte)0xff;
-            buffer[14] = (byte)0xff;
+            buffer[13] = 0xff;
+            buffer[14] = 0xff;
         }
 
         /// <summary>
@@ -1165,14 +1165,14 @@ namespace CPS_NoneDisplay.Data
             ASCIIEncoding asciiE = new ASCIIEncoding();
             Byte[] dat = asciiE.GetBytes(data.ProgramPwd);
 
-            buffer[7] = (byte)0x00;
-            buffer[8] = (byte)0x00;
-            buffer[9] = (byte)0x00;
-            buffer[10] = (byte)0x00;
-            buffer[11] = (byte)0x00;
-            buffer[12] = (byte)0x00;
-            buffer[13] = (byte)0x00;
-            buffer[14] = (byte)0x00;
+            buffer[7] = 0x00;
+            buffer[8] = 0x00;
+            buffer[9] = 0x00;
+            buffer[10] = 0x00;
+            buffer[11] = 0x00;
+            buffer[12] = 0x00;
+            buffer[13] = 0x00;
+            buffer[14] = 0x00;
 
             for (int i = 0; i < dat.Length; i++)
             {
@@ -1202,7 +1202,7 @@ namespace CPS_NoneDisplay.Data
 
             buffer[12] = (byte)(data.CallGroupWord);
             buffer[13] = (byte)(data.AutoResetTime);
-            buffer[14] = (byte)0xff;
+            buffer[14] = 0xff;
         }
 
         /// <summary>
