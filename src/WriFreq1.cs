@@ -227,7 +227,9 @@ namespace CPS_NoneDisplay.Data
                             // A normal reply holds at least 28 bytes and echoes the handshake text
                             // from byte 4. A reply of 16 to 27 bytes is taken as the power-on mode
                             // below; one that grows to 28 between the checks waits for the next
-                            // pass. Each case sets different offsets for later parsing.
+                            // pass. Each case sets different offsets for later parsing. A reply that
+                            // fails its check leaves the state at HANDSHAKE2, so the loop waits for
+                            // the next bytes or for the timer.
                             if (sp.BytesToRead >= 28)
                             {
                                 sp.Read(bufForReceiveData, 0, sp.BytesToRead);
@@ -254,12 +256,6 @@ namespace CPS_NoneDisplay.Data
                                     write_finish_cmd_len = write_finish_cmd.Length;
                                     state = STATE.STATE_HANDSHAKE3;
                                 }
-                                else
-                                {
-                                    // The hex dump is not used. The state stays HANDSHAKE2, so the
-                                    // loop waits for the next bytes or for the timer.
-                                    string str = ToHexString(bufForReceiveData);
-                                }
                             }
                             else if (sp.BytesToRead >= 16 && sp.BytesToRead < 28)   //开机模式
                             {
@@ -276,10 +272,6 @@ namespace CPS_NoneDisplay.Data
                                     write_checkkey_cmd_len = 0;
                                     write_finish_cmd_len = 0;
                                     state = STATE.STATE_HANDSHAKE3;
-                                }
-                                else
-                                {
-                                    string str = ToHexString(bufForReceiveData);
                                 }
                             }
 
