@@ -866,7 +866,6 @@ namespace CPS_NoneDisplay.Data
             {
                 if (data2[i - 8] >= 0x20 && data2[i - 8] <= 0x7E)   //ASCII字符串值
                 {
-                    buf[i] = 0x00;
                     buf[i] = data2[i - 8];
                 }
                 else
@@ -966,7 +965,6 @@ namespace CPS_NoneDisplay.Data
             {
                 if (data2[i - 8] >= 0x20 && data2[i - 8] <= 0x7E)   //ASCII字符串值
                 {
-                    buf[i] = 0x00;
                     buf[i] = data2[i - 8];
                 }
                 else
