@@ -49,8 +49,8 @@ namespace CPS_NoneDisplay.Data
         private byte[] read_finish_cmd = { 0x24, 0x05, 0x01, 0x52, 0x45, 0x4E, 0x44 };
         private byte[] write_finish_cmd = { 0x24, 0x05, 0x01, 0x57, 0x45, 0x4E, 0x44 };
 
-        private byte[] dat1 = { 0x24, 0x0d, 0x01, 0x57, 0x00, 0x00, 0x08, 0xff, 0xff, 0xff, 0xff, 0xff, 0xff, 0xff, 0xff };
-        private byte[] dat2 = { 0x24, 0x0d, 0x01, 0x57, 0x00, 0x00, 0x08, 0xff, 0xff, 0xff, 0xff, 0xff, 0xff, 0xff, 0xff };
+        private byte[] write_cmd_template = { 0x24, 0x0d, 0x01, 0x57, 0x00, 0x00, 0x08, 0xff, 0xff, 0xff, 0xff, 0xff, 0xff, 0xff, 0xff };
+        private byte[] write_cmd = { 0x24, 0x0d, 0x01, 0x57, 0x00, 0x00, 0x08, 0xff, 0xff, 0xff, 0xff, 0xff, 0xff, 0xff, 0xff };
 
         private byte[] TabelHandShake1 = { 0x50, 0x52, 0x4F, 0x47, 0x52, 0x41, 0x4D, 0x23 };
         private byte[] TabelHandShake2 = { 0x49, 0x4E, 0x46, 0x4F, 0x52, 0x41, 0x4D, 0x23 };
@@ -251,7 +251,7 @@ namespace CPS_NoneDisplay.Data
                                     read_cmd_total_len = read_cmd.Length;
                                     read_checkkey_cmd_len = checkkey_read.Length;
                                     read_finish_cmd_len = read_finish_cmd.Length;
-                                    write_cmd_total_len = dat2.Length;
+                                    write_cmd_total_len = write_cmd.Length;
                                     write_checkkey_cmd_len = checkkey_write.Length;
                                     write_finish_cmd_len = write_finish_cmd.Length;
                                     state = STATE.STATE_HANDSHAKE3;
@@ -715,7 +715,7 @@ namespace CPS_NoneDisplay.Data
                                     case (0x3E0):
                                         for (int i = 0; i < 8; i++)
                                         {
-                                            dat2[i + 4 + 3] = data2[i];
+                                            write_cmd[i + 4 + 3] = data2[i];
                                         }
 
                                         break;
@@ -723,27 +723,27 @@ namespace CPS_NoneDisplay.Data
                                         int j = 0;
                                         for (; j < 4; j++)
                                         {
-                                            dat2[j + 4 + 3] = data2[j + 8];
+                                            write_cmd[j + 4 + 3] = data2[j + 8];
                                         }
 
-                                        // Serial bytes go to dat2 offsets 7 to 10, the band to 11
-                                        // and the hopping flag to 12. Offsets 13 and 14 keep their
-                                        // 0xFF fill.
-                                        dat2[j + 4 + 3] = (byte)appData.FrequencyBand;
+                                        // Serial bytes go to write_cmd offsets 7 to 10, the band
+                                        // to 11 and the hopping flag to 12. Offsets 13 and 14 keep
+                                        // their 0xFF fill.
+                                        write_cmd[j + 4 + 3] = (byte)appData.FrequencyBand;
                                         j++;
-                                        dat2[j + 4 + 3] = (byte)appData.JmpFreq;
+                                        write_cmd[j + 4 + 3] = (byte)appData.JmpFreq;
                                         break;
                                     case (0x3F0):
                                         for (int i = 0; i < 8; i++)
                                         {
-                                            dat2[i + 4 + 3] = data1[i];
+                                            write_cmd[i + 4 + 3] = data1[i];
                                         }
 
                                         break;
                                     case (0x3F8):
                                         for (int i = 8; i < 16; i++)
                                         {
-                                            dat2[i - 8 + 4 + 3] = data1[i];
+                                            write_cmd[i - 8 + 4 + 3] = data1[i];
                                         }
                                         break;
                                     default:
@@ -755,11 +755,11 @@ namespace CPS_NoneDisplay.Data
 
                             // Bytes 4 and 5 carry the target address high byte first. Example:
                             // 0x03E8 becomes 0x03, 0xE8.
-                            dat2[4] = (byte)(eepAddr1 >> 8);
-                            dat2[5] = (byte)(eepAddr1 & 0xFF);
+                            write_cmd[4] = (byte)(eepAddr1 >> 8);
+                            write_cmd[5] = (byte)(eepAddr1 & 0xFF);
 
-                            Composition_Package(dat2);
-                            sp.Write(send_data_package, 0, dat2.Length + 1);//发送写入指令
+                            Composition_Package(write_cmd);
+                            sp.Write(send_data_package, 0, write_cmd.Length + 1);//发送写入指令
                             state = STATE.STATE_WRITE2;
                             timesForRetry = 3;
                             flagRetry = false;
@@ -774,11 +774,11 @@ namespace CPS_NoneDisplay.Data
                                     // all, before sending the end command.
                                     if (eepAddr1 < 0x3F8)
                                     {
-                                        // dat2 is reset to the all-0xFF template so bytes the next
-                                        // block leaves unset go out as 0xFF.
-                                        for (int i = 0; i < dat1.Length; i++)   //切换发送写入指令1
+                                        // write_cmd is reset to the all-0xFF template so bytes the
+                                        // next block leaves unset go out as 0xFF.
+                                        for (int i = 0; i < write_cmd_template.Length; i++)   //切换发送写入指令1
                                         {
-                                            dat2[i] = dat1[i];
+                                            write_cmd[i] = write_cmd_template[i];
                                         }
                                         eepAddr1 += 8;
                                         state = STATE.STATE_WRITE1;
