@@ -436,11 +436,11 @@ namespace CPS_NoneDisplay.Data
                                 }
                                 else
                                 {
-                                    setRadioInfo2(bufForReceiveData, appData);
-                                    // setRadioInfo2 only sets FreqBand to 1 and never back to 0.
-                                    // One band mismatch on an instance rejects every later write
-                                    // on that same instance.
-                                    if (FreqBand == 1)
+                                    checkFreqBand(bufForReceiveData, appData);
+                                    // checkFreqBand only sets freqBandMismatch to 1 and never back
+                                    // to 0. One band mismatch on an instance rejects every later
+                                    // write on that same instance.
+                                    if (freqBandMismatch == 1)
                                     {
                                         return RESULT_STATE.ILLEAGE_FREDBAND;
                                     }
@@ -475,8 +475,8 @@ namespace CPS_NoneDisplay.Data
                                 }
                                 else
                                 {
-                                    setRadioInfo2(bufForReceiveData, appData);
-                                    if (FreqBand == 1)
+                                    checkFreqBand(bufForReceiveData, appData);
+                                    if (freqBandMismatch == 1)
                                     {
                                         return RESULT_STATE.ILLEAGE_FREDBAND;
                                     }
@@ -1296,12 +1296,12 @@ namespace CPS_NoneDisplay.Data
             return buf;
         }
 
-        int FreqBand = 0;
-        private void setRadioInfo2(byte[] buffer, DataRadioInfo data)
+        int freqBandMismatch = 0;
+        private void checkFreqBand(byte[] buffer, DataRadioInfo data)
         {            
             if (buffer[handshake_cmd_len + 0x0F] != (byte)data.FrequencyBand)
             {
-                FreqBand = 1;
+                freqBandMismatch = 1;
             }
         }
 
